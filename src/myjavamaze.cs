@@ -40,7 +40,7 @@ public Boo.Lang.Hash makemaze(object x, object y)
     }
 	
 	// Start the generation at a random spot
-    var here = new Array(Random.Range(0, width+1), Random.Range(0, height+1));
+    var here = new Array(Random.Range(0, width), Random.Range(0, height));
 	print("here=" + here);
     var stack = new Array(); // array of arrays
     stack.Push(here);
