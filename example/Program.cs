@@ -33,7 +33,7 @@ public static class Program
 	{
 		Transform player = Level.player.transform;
 		var shown = Engine.Active<Text>().Where(t => t.text != "").Select(t => t.gameObject.name + ": " + t.text.Replace("\n", " ")).Concat(GUI.drawn);
-		var sounds = Engine.Active<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name);
+		var sounds = Engine.Active<AudioSource>(true).Where(s => s.isPlaying).Select(s => s.clip.name);
 		return $"> t={Time.time:F2} player=({player.position.x:F2}, {player.position.y:F2}, {player.position.z:F2}) yaw={player.eulerAngles.y:F0}"
 			+ $" height={Level.player.GetComponent<CharacterController>().height:F2} health={Level.player.GetComponent<playerHealth>().health}"
 			+ $" | {string.Join(" | ", shown)} | sounds: {string.Join(", ", sounds)} | portcullis={Level.portcullis.transform.position.y:F2}"

@@ -16,8 +16,8 @@ namespace UnityEngine
 		// Seconds of frames run, paused or not.
 		internal static float realTime;
 
-		public static List<T> Active<T>() where T : Component =>
-			objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+		public static List<T> Active<T>(bool withInactive = false) where T : Component =>
+			objects.Where(o => withInactive || o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
 		// One frame with these keys held: Start, FixedUpdate, triggers, Update, coroutines, OnGUI.
 		public static void Frame(params string[] keys)
