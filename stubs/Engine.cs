@@ -29,7 +29,7 @@ namespace UnityEngine
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			realTime += step;
-			foreach (var b in Scripts().Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
+			foreach (var b in Active<MonoBehaviour>().Where(b => Runs(b) && !b.started)) { b.started = true; Send(b, "Start"); }
 			if (Time.timeScale > 0) { Call("FixedUpdate"); Triggers(); }
 			Call("Update");
 			foreach (var w in waiting.Where(w => w.at <= Time.time).ToList()) { waiting.Remove(w); Resume(w.routine); }
@@ -62,11 +62,9 @@ namespace UnityEngine
 		static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy
 			&& (Application.isPlaying || b.GetType().IsDefined(typeof(ExecuteInEditMode), true));
 
-		static List<MonoBehaviour> Scripts() => Active<MonoBehaviour>().Where(Runs).ToList();
-
 		static void Call(string method)
 		{
-			foreach (var b in Scripts()) if (Runs(b)) Send(b, method);
+			foreach (var b in Active<MonoBehaviour>()) if (Runs(b)) Send(b, method);
 		}
 
 		internal static bool Send(MonoBehaviour b, string method, params object[] args)
