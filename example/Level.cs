@@ -37,6 +37,7 @@ public static class Level
 	static void Item(string item, float x, float z)
 	{
 		var made = Make(item, x, 1, z);
+		made.AddComponent<Renderer>();
 		made.AddComponent<AudioSource>();
 		var pick = made.AddComponent<pickmeUp>();
 		pick.player = player;

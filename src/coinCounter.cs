@@ -32,6 +32,7 @@ public void Start () {
 	// A gamemode above zero carried by keeper overrides the default, but only when a "Keep" object
 	// exists.
 	if (GameObject.Find("Keep") != null && keeper.gamemode > 0 ) gamemode = keeper.gamemode;
+	won = false;
 	
 	if (gamemode == 1)
 	{	
@@ -44,6 +45,7 @@ public void Start () {
 	{
 		buttonText.text = string.Empty;
 		numcoins = 0;
+		count = 0;
 		coin_go.SetActive(false);
 	}
 	
@@ -55,8 +57,9 @@ public void Start () {
 public void FixedUpdate () {
 	text_go.SetActive(false);
 	// Pausing sets timeScale to 0, so Time.deltaTime-based movement and timers halt until
-	// GetButton resumes.
-	if (Input.GetKeyDown("p") && !pause)
+	// GetButton resumes. The key is read held, as a key-down lasts one rendered frame that may have
+	// no physics step.
+	if (Input.GetKey("p") && !pause)
 	{
 		pCanvas.SetActive (true);
 		print ("set pausescreen active");
@@ -90,7 +93,7 @@ public void FixedUpdate () {
 			rotation.y = y;
 			coin_go.transform.rotation = rotation;
 			text_go.SetActive(false);
-			// Exactly 100 coins wins; won then stops all further counting.
+			// Exactly 100 coins wins; won then stops further counting until the next level starts.
 			if (numcoins == 100)
 			{won = true; stars.SetActive(true);}
 		}

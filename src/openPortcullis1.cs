@@ -57,9 +57,8 @@ public void Update () {
 				var difference = transform.position - player.transform.position;
 				var rotationY = Quaternion.LookRotation(difference).eulerAngles.y;
 				var rotationPlayer = player.transform.eulerAngles.y;
-				// The player must face the door within 15 degrees; the plain difference ignores
-				// wrap-around at 360.
-				var angleReal = Mathf.Abs(rotationY-rotationPlayer);
+				// The player must face the door within 15 degrees, the shortest turn across 360.
+				var angleReal = Mathf.Abs(Mathf.DeltaAngle(rotationPlayer, rotationY));
 				if (angleReal < 15)
 				{
 					PickmeUp();

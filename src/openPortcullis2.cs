@@ -28,7 +28,7 @@ public void Update () {
 				var rotationPlayer = player.transform.eulerAngles.y;
 				// As on the other door, the player must face it within 15 degrees for the prompt
 				// and key to work.
-				var angleReal = Mathf.Abs(rotationY-rotationPlayer);
+				var angleReal = Mathf.Abs(Mathf.DeltaAngle(rotationPlayer, rotationY));
 				if (angleReal < 15)
 				{
 					PickmeUp();

@@ -40,9 +40,8 @@ public class pickmeUp : MonoBehaviour
 		Vector3 targetDir = transform.position - player.transform.position; //check look
 		float targetAngle = Quaternion.LookRotation(targetDir).eulerAngles.y ;
 		float currentAngle = player.transform.eulerAngles.y;
-		// Raw yaw difference with no wrap, so a player looking near 0 degrees at a target near 359
-		// counts as looking away.
-		float difference = Mathf.Abs(targetAngle - currentAngle);
+		// The shortest turn between the yaws, so 359 and 1 degrees are 2 apart.
+		float difference = Mathf.Abs(Mathf.DeltaAngle(currentAngle, targetAngle));
 			
 		if (difference >= 15) return;
 			
@@ -72,9 +71,10 @@ public class pickmeUp : MonoBehaviour
 		// Emptied so no later run matches "Medic Kit" or "Bandage" and heals twice.
 		item=string.Empty;
 		
-		// Hidden at once so Update stops, while the coroutine still waits out 1.3 seconds before
-		// destroying it.
-		gameObject.SetActive(false);
+		// Hidden and disabled at once so Update stops; deactivating the object would stop this
+		// coroutine and the sound, so it waits out 1.3 seconds before destroying it.
+		renderer.enabled = false;
+		enabled = false;
 		yield return new WaitForSeconds(1.3f);
 		Destroy(gameObject);		
 		}

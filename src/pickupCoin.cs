@@ -34,7 +34,7 @@ public class pickupCoin : MonoBehaviour
 		Vector3 targetDir = transform.position - player.transform.position; //check look
 		float targetAngle = Quaternion.LookRotation(targetDir).eulerAngles.y ;
 		float currentAngle = player.transform.eulerAngles.y;
-		float difference = Mathf.Abs(targetAngle - currentAngle);
+		float difference = Mathf.Abs(Mathf.DeltaAngle(currentAngle, targetAngle));
 		
 		if (difference >= 30) return;
 		PickmeUp();

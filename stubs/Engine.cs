@@ -11,7 +11,7 @@ namespace UnityEngine
 		public const float step = 0.02f;
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyed = new List<Object>();
-		static readonly List<(IEnumerator routine, float at)> waiting = new List<(IEnumerator, float)>();
+		static readonly List<(MonoBehaviour owner, IEnumerator routine, float at)> waiting = new List<(MonoBehaviour, IEnumerator, float)>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		// Seconds of frames run, paused or not.
 		internal static float realTime;
@@ -32,7 +32,7 @@ namespace UnityEngine
 			foreach (var b in Active<MonoBehaviour>().Where(b => Runs(b) && !b.started)) { b.started = true; Send(b, "Start"); }
 			if (Time.timeScale > 0) { Call("FixedUpdate"); Triggers(); }
 			Call("Update");
-			foreach (var w in waiting.Where(w => w.at <= Time.time).ToList()) { waiting.Remove(w); Resume(w.routine); }
+			foreach (var w in waiting.Where(w => w.at <= Time.time).ToList()) { waiting.Remove(w); Resume(w.owner, w.routine); }
 			Call("OnGUI");
 			foreach (var o in destroyed) objects.Remove(o as GameObject);
 			destroyed.Clear();
@@ -74,9 +74,16 @@ namespace UnityEngine
 			return m != null;
 		}
 
-		internal static void Resume(IEnumerator routine)
+		internal static void Resume(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (routine.MoveNext()) waiting.Add((routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+			if (routine.MoveNext()) waiting.Add((owner, routine, Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
+		}
+
+		// As in Unity, a deactivated object's sounds and coroutines stop for good.
+		internal static void Stop(Component c)
+		{
+			if (c is AudioSource source) source.Stop();
+			waiting.RemoveAll(w => w.owner == c);
 		}
 
 		// OnTriggerEnter on the first frame that a CharacterController overlaps a trigger, OnTriggerStay on every one.

@@ -104,6 +104,8 @@ namespace UnityEngine
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Clamp01(float f) => Math.Clamp(f, 0f, 1f);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		// The shortest turn from current to target, from -180 to 180 degrees.
+		public static float DeltaAngle(float current, float target) => ((target - current) % 360 + 540) % 360 - 180;
 	}
 
 	public static class Random

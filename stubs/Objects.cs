@@ -43,7 +43,11 @@ namespace UnityEngine
 			return cube;
 		}
 
-		public void SetActive(bool value) { activeSelf = value; }
+		public void SetActive(bool value)
+		{
+			activeSelf = value;
+			if (!value) foreach (var c in GetComponentsInChildren(typeof(Behaviour))) Engine.Stop(c);
+		}
 
 		public T AddComponent<T>() where T : Component, new()
 		{
@@ -74,6 +78,7 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
 		public AudioSource audio => gameObject.GetComponent<AudioSource>();
+		public Renderer renderer => gameObject.renderer;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 	}
 
@@ -107,7 +112,7 @@ namespace UnityEngine
 		internal bool started;
 		public static void print(object message) { Debug.Log(message); }
 		// Runs to the first yield at once; the engine resumes it after a WaitForSeconds of game time.
-		public void StartCoroutine(IEnumerator routine) { Engine.Resume(routine); }
+		public void StartCoroutine(IEnumerator routine) { Engine.Resume(this, routine); }
 	}
 
 	public class WaitForSeconds
@@ -128,6 +133,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
+		public bool enabled = true;
 		public Material material;
 	}
 

@@ -72,6 +72,11 @@ public class JobTests
 		Assert.Equal("001", Shown("timer"));
 		Assert.Equal("", Shown("coins"));
 		Assert.Equal(3, Engine.objects.Count(o => o.name == "coin"));
+		Level.hud.GetButton(2);
+		Engine.Reset();
+		Start(2);
+		Run(60);
+		Assert.Equal("001", Shown("timer"));
 	}
 
 	[Theory]
@@ -168,8 +173,11 @@ public class JobTests
 		Assert.Equal(looking, GUI.drawn.Contains("Press E to pick up " + item));
 		Run(1, "e");
 		Assert.Equal(health, Level.player.GetComponent<playerHealth>().health);
-		Assert.Equal(looking ? "bling" : null, Playing(Engine.objects.First(o => o.name == item)));
-		Assert.Equal(!looking, GameObject.Find(item) != null);
+		GameObject picked = Engine.objects.First(o => o.name == item);
+		Assert.Equal(looking ? "bling" : null, Playing(picked));
+		Assert.Equal(!looking, picked.renderer.enabled);
+		Run(1, "e");
+		Assert.Empty(GUI.drawn);
 		Run(70, "e");
 		Assert.Equal(health, Level.player.GetComponent<playerHealth>().health);
 		Assert.Equal(!looking, Engine.objects.Any(o => o.name == item));
