@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 [System.Serializable]
 public class michmaze : MonoBehaviour {
@@ -18,7 +17,7 @@ public class michmaze : MonoBehaviour {
 {
 		// Reads the grid and its size from the generator component on mazecube; without that
 		// component these casts fail.
-		MazeString=(string)((myMazeGenerator)mazecube.GetComponent("myMazeGenerator")).MazeString;
+		MazeString=((myMazeGenerator)mazecube.GetComponent("myMazeGenerator")).MazeString;
 		width=((myMazeGenerator)mazecube.GetComponent("myMazeGenerator")).width;
 		height=((myMazeGenerator)mazecube.GetComponent("myMazeGenerator")).height;
 		print("michmaze width = "+width+" height = "+height+" js = \n" + MazeString);
@@ -35,7 +34,7 @@ public class michmaze : MonoBehaviour {
 	public void makeMaze()
 	{
 		int MScale = 3;
-		string[] mazearray=MazeString.Split("\n"[0]);
+		string[] mazearray=MazeString.Split('\n');
 
 		// On level "map5" row 8 gets its column-8 character replaced with "0" before building, so
 		// that cell is never turned into a cube.
@@ -70,24 +69,22 @@ public class michmaze : MonoBehaviour {
 		t = 1;
 	}
 
-	public void RemoveBlocks(System.Object mazearray)
+	public void RemoveBlocks(string[] rows)
 	{
-		IList rows = (IList)mazearray;
-		rows[0] = ((string)rows[0]).Substring(0,9)+"0"+((string)rows[0]).Substring(9+1);
-		rows[9] = ((string)rows[9]).Substring(0,0)+"0"+((string)rows[9]).Substring(0+1);
-		rows[9] = ((string)rows[9]).Substring(0,18)+"0"+((string)rows[9]).Substring(18+1);
-		rows[18] = ((string)rows[18]).Substring(0,9)+"0"+((string)rows[18]).Substring(9+1);
-		rows[0] = ((string)rows[0]).Substring(0,1)+"0"+((string)rows[0]).Substring(1+1);
-		rows[18] = ((string)rows[18]).Substring(0,17)+"0"+((string)rows[18]).Substring(17+1);
+		rows[0] = rows[0].Substring(0,9)+"0"+rows[0].Substring(9+1);
+		rows[9] = rows[9].Substring(0,0)+"0"+rows[9].Substring(0+1);
+		rows[9] = rows[9].Substring(0,18)+"0"+rows[9].Substring(18+1);
+		rows[18] = rows[18].Substring(0,9)+"0"+rows[18].Substring(9+1);
+		rows[0] = rows[0].Substring(0,1)+"0"+rows[0].Substring(1+1);
+		rows[18] = rows[18].Substring(0,17)+"0"+rows[18].Substring(17+1);
 	
 
 
 	}
 
-	public void RemoveLev5(System.Object mazearray)
+	public void RemoveLev5(string[] rows)
 	{
-		IList rows = (IList)mazearray;
-		rows[8] = ((string)rows[8]).Substring(0,8)+"0"+((string)rows[8]).Substring(8+1);
+		rows[8] = rows[8].Substring(0,8)+"0"+rows[8].Substring(8+1);
 
 
 	}
