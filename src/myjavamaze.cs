@@ -98,8 +98,7 @@ public Boo.Lang.Hash makemaze(object x, object y)
         }
         else {
 			// Dead end: backtrack to the previous cell on the stack and try its neighbours again.
-			var temp = stack.Pop();
-			here = (Array)temp;
+			here = (Array)stack.Pop();
         }
     }
 	 
@@ -146,7 +145,7 @@ public object display(object m)
             for (var k = 0; k < my * 4 + 1; k++) {
                 if (k % 4 == 0) {
                     str[k] = "+";
-                } else if (j > 0 && isSet(mverti, j / 2 - 1, (int)Mathf.Floor(k / 4))) {
+                } else if (j > 0 && isSet(mverti, j / 2 - 1, k / 4)) {
                     str[k] = " ";
                 } else {
                     str[k] = "-";
