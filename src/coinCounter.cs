@@ -37,7 +37,6 @@ public void Start () {
 	if (gamemode == 1)
 	{	
 		coin_go.SetActive(true);
-		coin_go.SetActive(true);
 		countText.text = string.Empty;
 		if (numcoins > 0) 	buttonText.text = ""+numcoins;
 	}
@@ -88,9 +87,8 @@ public void FixedUpdate () {
 			numcoins += 1; 
 			
 			buttonText.text = ""+numcoins;
-			float y = 0;
 			Quaternion rotation = coin_go.transform.rotation;
-			rotation.y = y;
+			rotation.y = 0;
 			coin_go.transform.rotation = rotation;
 			text_go.SetActive(false);
 			// Exactly 100 coins wins; won then stops further counting until the next level starts.
@@ -136,7 +134,7 @@ public void GetButton (int b)
 		Screen.lockCursor = true;
 	}
 	
-	// end mzzouse level
+	// end maze level
 	if (pbutton == 2)
 	{
 		audio.Stop ();
