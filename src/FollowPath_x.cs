@@ -117,10 +117,7 @@ public class FollowPath_x : MonoBehaviour
 		if (usePingpong && curindex == 0)
 		{
 
-			int length = 0;
-
-
-			length = numpoints-1;
+			int length = numpoints-1;
 
 
 			int halflength = (numpoints / 2);
@@ -159,7 +156,7 @@ public class FollowPath_x : MonoBehaviour
 	{
 		int previndex = curindex;
 		// When curindex is 0, the previous point wraps to the last one.
-		if (!((previndex - 1) <= -0.5f))
+		if (previndex > 0)
 		{
 			previndex--;
 		}
