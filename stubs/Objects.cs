@@ -45,8 +45,8 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			if (activeSelf && !value) foreach (var c in GetComponentsInChildren(typeof(Behaviour))) Engine.Stop(c);
 			activeSelf = value;
-			if (!value) foreach (var c in GetComponentsInChildren(typeof(Behaviour))) Engine.Stop(c);
 		}
 
 		public T AddComponent<T>() where T : Component, new()
