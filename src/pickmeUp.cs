@@ -71,8 +71,8 @@ public class pickmeUp : MonoBehaviour
 		// Emptied so no later run matches "Medic Kit" or "Bandage" and heals twice.
 		item=string.Empty;
 		
-		// Hidden and disabled at once so Update stops; deactivating the object would stop this
-		// coroutine and the sound, so it waits out 1.3 seconds before destroying it.
+		// Hidden and disabled at once so Update stops, but not deactivated, which would stop this
+		// coroutine and the sound; the object is destroyed after 1.3 seconds.
 		renderer.enabled = false;
 		enabled = false;
 		yield return new WaitForSeconds(1.3f);
